@@ -3,18 +3,12 @@ namespace ServiceReference1 {
     using System;
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4200.0")]
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Runtime.Serialization.DataContractAttribute(Name="LicenseResult", Namespace="https://shop2.example/LicenseGenerator2/TOOLKIT")]
     public partial class LicenseResult : object, System.ComponentModel.INotifyPropertyChanged {
         
-        private string licField;
-        
         private string raw_licField;
-        
-        private string keyField;
         
         private System.DateTime generate_dateField;
         
@@ -28,6 +22,7 @@ namespace ServiceReference1 {
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
         [global::System.ComponentModel.BrowsableAttribute(false)]
+        [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
                 return this.extensionDataField;
@@ -38,19 +33,7 @@ namespace ServiceReference1 {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
-        public string lic {
-            get {
-                return this.licField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.licField, value) != true)) {
-                    this.licField = value;
-                    this.RaisePropertyChanged("lic");
-                }
-            }
-        }
-        
-        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
         public string raw_lic {
             get {
                 return this.raw_licField;
@@ -64,19 +47,7 @@ namespace ServiceReference1 {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
-        public string key {
-            get {
-                return this.keyField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.keyField, value) != true)) {
-                    this.keyField = value;
-                    this.RaisePropertyChanged("key");
-                }
-            }
-        }
-        
-        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
         public System.DateTime generate_date {
             get {
                 return this.generate_dateField;
@@ -103,6 +74,7 @@ namespace ServiceReference1 {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
         public string machine_id {
             get {
                 return this.machine_idField;
@@ -116,6 +88,7 @@ namespace ServiceReference1 {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
         public string errmsg {
             get {
                 return this.errmsgField;
