@@ -34,7 +34,7 @@ namespace DalbeTro
 			PrintInfo("For example:");
 			PrintInfo($"{COMMANDS_INPUT_LICENSE} \"LEADTOOLS.lic\" {COMMANDS_INPUT_KEY} \"LEADTOOLS.lic.key\" {COMMANDS_PURPOSE} Production");
 			PrintInfo("");
-			PrintInfo("-it activation_type:");
+			PrintInfo($"{COMMANDS_PURPOSE} activation_type:");
 			foreach (ActivationPurpose p in ActivationPurpose.Values)
 			{
 				PrintInfo($"{p}");
@@ -174,7 +174,7 @@ namespace DalbeTro
 
 			client.DefaultRequestHeaders.Authorization = AuthenticationHeaderValue.Parse(basicAuthString);
 
-			LicenseActivationClient activationClient = new LicenseActivationClient("https://webapi-test.example/", client);
+			LicenseActivationClient activationClient = new LicenseActivationClient(Environment.GetEnvironmentVariable("ACTIVATION_SERVICE_URL") ?? "https://webapi-test.example/", client);
 
 			var dict = await activationClient.Activate(lic, key, machineId, purpose);
 
@@ -216,7 +216,8 @@ namespace DalbeTro
         static int Main(string[] args)
         {
 			CommandData data = ParseCommandLine(args);
-			if (!data.Valid)
+			ActivationPurpose purpose = ActivationPurpose.Parse(data.Purpose);
+			if (!data.Valid || (data.DirectActivate && purpose == null))
 			{
 				PrintUsage();
 				return 1;
@@ -258,7 +259,7 @@ namespace DalbeTro
 
 					// The result is awaited synchronously so that Main can stay non-async and
 					// still return the exit code. Exceptions reach the catch below.
-					return ActivateDirectly(lic, key, machineId, data.Purpose, output).GetAwaiter().GetResult();
+					return ActivateDirectly(lic, key, machineId, purpose.InternalName, output).GetAwaiter().GetResult();
 				}
 			}
 			catch (Exception ex)
