@@ -15,9 +15,9 @@ namespace DalbeTro.Tests
 		public ProgramTests(LicenseServer server)
 		{
 			this.server = server;
-			File.WriteAllText(Path.Combine(dir, "a.lic"), "licence text");
-			File.WriteAllText(Path.Combine(dir, "a.key"), "key text");
-			File.WriteAllText(Path.Combine(dir, "empty.key"), "");
+			File.WriteAllText(PathOf("a.lic"), "licence text");
+			File.WriteAllText(PathOf("a.key"), "key text");
+			File.WriteAllText(PathOf("empty.key"), "");
 		}
 
 		string PathOf(string name) => Path.Combine(dir, name);
