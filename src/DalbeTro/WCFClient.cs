@@ -191,7 +191,7 @@ namespace DalbeTro {
                 object valP = prop.GetValue(model);
                 string val = prop.GetValue(model) as string;
                
-                if (string.IsNullOrEmpty(val) && valP != null && valP != null) {
+                if (val == null && valP != null && valP != null) {
                     val = JsonConvert.SerializeObject(valP);
                 }
                 if (!string.IsNullOrEmpty(val)) {

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace DalbeTro.Tests
@@ -25,6 +28,25 @@ namespace DalbeTro.Tests
 		public void UrlCombineJoinsWithOneSlash(string url1, string url2, string expected)
 		{
 			Assert.Equal(expected, UrlBuilder.Combine(url1, url2));
+		}
+
+		class RecordingHandler : HttpMessageHandler
+		{
+			internal Uri Sent;
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+			{
+				Sent = request.RequestUri;
+				return Task.FromResult(new HttpResponseMessage(System.Net.HttpStatusCode.OK) { Content = new StringContent("{}") });
+			}
+		}
+
+		[Fact]
+		public async Task GetParamsSkipEmptyStringsAndSerializeOtherValues()
+		{
+			var handler = new RecordingHandler();
+			await new RestClient(new HttpClient(handler)).getJson("http://h/api", new { Name = "x", Empty = "", Ids = new[] { 1, 2 } });
+
+			Assert.Equal("?Name=x&Ids=%5B1%2C2%5D", handler.Sent.Query);
 		}
 
 		[Fact]
