@@ -138,14 +138,7 @@ namespace DalbeTro
 					{
 						using (Stream stm = entry.Open())
 						{
-							if (entry.FullName.Contains(".key."))
-							{
-								ReadText(stm);
-							}
-							else
-							{
-								ReadText(stm);
-							}
+							ReadText(stm);
 						}
 					}
 				}

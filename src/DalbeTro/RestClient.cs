@@ -189,9 +189,9 @@ namespace DalbeTro {
                 string key = prop.Name;
 
                 object valP = prop.GetValue(model);
-                string val = prop.GetValue(model) as string;
+                string val = valP as string;
                
-                if (val == null && valP != null && valP != null) {
+                if (val == null && valP != null) {
                     val = JsonConvert.SerializeObject(valP);
                 }
                 if (!string.IsNullOrEmpty(val)) {
