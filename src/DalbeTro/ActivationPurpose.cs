@@ -1,12 +1,4 @@
-using System;
-using System.Buffers;
-using System.Buffers.Text;
 using System.Collections.Generic;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
-using System.Net.Http;
-using Newtonsoft.Json;
-using System.Linq.Expressions;
 
 namespace DalbeTro
 {

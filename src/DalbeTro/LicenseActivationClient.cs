@@ -1,14 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.Text.Json;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using ServiceReference1;
 using System.Threading.Tasks;
-using System.Net.Http.Json;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text.Json.Serialization;
 
 namespace DalbeTro  {
     /// <summary>

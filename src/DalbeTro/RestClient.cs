@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.Net;
 using System.Reflection;
-using System.Text.Json;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ServiceReference1;
 using System.Threading.Tasks;
-using System.Net.Http.Json;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.IO;
-using System.Text.Json.Serialization;
 
 namespace DalbeTro {
     /// <summary>
